@@ -1,0 +1,56 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the one shared bridge and names its object Bridge, so messages sent by object name can
+/// reach it.
+/// </summary>
+public class NativeBridge : MonoBehaviour
+{
+    private const string BridgeGameObjectName = "Bridge";
+
+    private static BaseProjectBridge ms_bridge = null;
+
+    public static BaseProjectBridge bridge
+    {
+        get
+        {
+            // If this is read before any Awake has run, the bridge is made on a NativeBridge found
+            // in the scene; if none exists, obj is null and this throws.
+            if (ms_bridge == null)
+            {
+                NativeBridge obj = FindObjectOfType<NativeBridge>();
+                ms_bridge = AddProjectBridge(obj.gameObject);
+            }
+
+            return ms_bridge;
+        }
+    }
+
+    private void Awake()
+    {
+        // A second NativeBridge does not add another bridge, but it still renames itself and
+        // survives scene loads.
+        if (ms_bridge == null)
+        {
+            ms_bridge = AddProjectBridge(this.gameObject);
+        }
+
+        DontDestroyOnLoad(this.gameObject);
+
+        if (this.name != BridgeGameObjectName)
+        {
+            this.name = BridgeGameObjectName;
+        }
+    }
+
+    private void Start()
+    {
+        ms_bridge.UnityReady();
+    }
+
+    private static BaseProjectBridge AddProjectBridge(GameObject gameObj)
+    {
+        // Always the Android bridge; the editor bridge is never chosen here.
+        return gameObj.AddComponent<AndroidProjectBridge>();
+    }
+}
