@@ -1,0 +1,16 @@
+// Stands in for the Unity engine: a rotation; only the identity is used.
+namespace UnityEngine
+{
+    public struct Quaternion
+    {
+        public float x;
+        public float y;
+        public float z;
+        public float w;
+
+        public static Quaternion identity
+        {
+            get { return new Quaternion { w = 1f }; }
+        }
+    }
+}

@@ -1,0 +1,9 @@
+// Stands in for the Unity engine: the callbacks that UnityEvents hold.
+namespace UnityEngine.Events
+{
+    public delegate void UnityAction();
+
+    public delegate void UnityAction<T0>(T0 arg0);
+
+    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
+}

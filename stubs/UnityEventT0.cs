@@ -1,0 +1,24 @@
+// Stands in for the Unity engine: an event with one argument.
+namespace UnityEngine.Events
+{
+    public class UnityEvent<T0> : UnityEventBase
+    {
+        public void AddListener(UnityAction<T0> call)
+        {
+            Add(call);
+        }
+
+        public void RemoveListener(UnityAction<T0> call)
+        {
+            Remove(call);
+        }
+
+        public void Invoke(T0 arg0)
+        {
+            foreach (UnityAction<T0> call in Listeners())
+            {
+                call(arg0);
+            }
+        }
+    }
+}
