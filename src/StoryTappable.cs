@@ -46,12 +46,12 @@ public class StoryTappable : MonoBehaviour
 			// Find StoryTappable's that may be enabled and ensure that they never
 			// become tappable.
 			var tappables = FindObjectsOfType<StoryTappable>();
-			foreach (var tappable in tappables)
+			foreach (var other in tappables)
 			{
-				if (tappable != this &&
-					tappable.m_tapState == TapState.Enabled)
+				if (other != this &&
+					other.m_tapState == TapState.Enabled)
 				{
-					tappable.SetTapState(TapState.SuspendedDueToToyBusy);
+					other.SetTapState(TapState.SuspendedDueToToyBusy);
 				}
 			}
 		}

@@ -1,0 +1,11 @@
+/// <summary>
+/// Disconnected until the host reports a state.
+/// </summary>
+public enum ToyConnectionState
+{
+	Disconnected,
+	Disabled,
+	Unsupported,
+	Connecting,
+	Connected,
+}

@@ -1,0 +1,5 @@
+public enum ToyPawMode
+{
+	Record,
+	Game,
+}

@@ -1,0 +1,5 @@
+public enum ToyPawSide
+{
+	Red,
+	Blue,
+}
