@@ -50,7 +50,11 @@ public class NativeBridge : MonoBehaviour
 
     private static BaseProjectBridge AddProjectBridge(GameObject gameObj)
     {
-        // Always the Android bridge; the editor bridge is never chosen here.
+        // The editor bridge fakes the host in the editor; on the device the Android bridge is used.
+        if (Application.isEditor)
+        {
+            return gameObj.AddComponent<EditorProjectBridge>();
+        }
         return gameObj.AddComponent<AndroidProjectBridge>();
     }
 }
