@@ -91,11 +91,11 @@ public class AudioManager : SingletonBehaviour<AudioManager> {
   }
 
   /// <summary>
-  /// The delay is accepted but not used here; playback always starts at once.
+  /// Playback starts once the delay has passed.
   /// </summary>
   private static void PlayClipOnSource(AudioSource source, AudioClip clip, float delay) {
     source.clip = clip;
-    source.Play();
+    source.PlayDelayed(delay);
   }
 
   /// <summary>

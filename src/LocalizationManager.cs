@@ -63,7 +63,7 @@ public class LocalizationManager : SingletonBehaviour<LocalizationManager> {
   }
 
   /// <summary>
-  /// The call is removed from builds without DEBUG. The text it builds is never output.
+  /// The call is removed from builds without DEBUG. The text it builds goes to the console.
   /// </summary>
   [Conditional("DEBUG")]
   public void LogTextEntries() {
@@ -76,6 +76,7 @@ public class LocalizationManager : SingletonBehaviour<LocalizationManager> {
         output.AppendFormat("    {0}\n        {1}\n", pair.Key, pair.Value);
       }
     }
+    UnityEngine.Debug.Log(output.ToString());
   }
 
   private void Start() {

@@ -39,7 +39,8 @@ public class LocalizedStringsParser
 			if (!ReadKeyAndValue(out key, out value))
 			{
 				// On a malformed entry the pairs read so far are returned; everything after the
-				// bad entry is dropped without an error.
+				// bad entry is dropped, and the entry's line is reported.
+				LogLineError("Malformed entry");
 				return dictionary;
 			}
 
