@@ -153,7 +153,9 @@ public static class ExampleScenes
         item.AddComponent<ParticleSystem>();
         tappable.GlowController = Child(item, "Glow" + number).AddComponent<Animator>();
         var toyAudioPlayer = item.AddComponent<ToyAudioPlayer>();
-        Engine.SetField(toyAudioPlayer, "m_slot", number == 2 ? ToyAudioSlot.Slot3 : (ToyAudioSlot)number);
+        // Slots 1 and 2 are filled as the scene initializes, slot 3 by page 2's uploader.
+        var slots = new[] { ToyAudioSlot.Slot1, ToyAudioSlot.Slot3, ToyAudioSlot.Slot2 };
+        Engine.SetField(toyAudioPlayer, "m_slot", slots[number - 1]);
 
         storyPage.onStarted.AddListener(() => tappable.SetTappable(false));
         storyPage.onCompleted.AddListener(() => tappable.SetTappable(true));
