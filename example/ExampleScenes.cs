@@ -101,11 +101,12 @@ public static class ExampleScenes
         new GameObject("ToyAlerts").AddComponent<ToyAlerts>();
         new GameObject("PauseManager").AddComponent<PauseManager>();
 
+        AudioClip tapClip = Resources.Load<AudioClip>("Audio/Tap");
         var story = new GameObject("Story");
         var pages = new List<StoryPage>();
         for (int number = 1; number <= PageCount; number++)
         {
-            pages.Add(AddPage(story, number));
+            pages.Add(AddPage(story, number, tapClip));
         }
         Engine.SetField(story.AddComponent<Story>(), "m_pages", pages);
 
@@ -132,7 +133,7 @@ public static class ExampleScenes
     /// <summary>
     /// A page, saved inactive, with its dialog, title, character and toy item.
     /// </summary>
-    private static StoryPage AddPage(GameObject story, int number)
+    private static StoryPage AddPage(GameObject story, int number, AudioClip tapClip)
     {
         var page = Child(story, "Page" + number);
         page.SetActive(false);
@@ -161,7 +162,6 @@ public static class ExampleScenes
         storyPage.onCompleted.AddListener(() => tappable.SetTappable(true));
         storyPage.onCompleted.AddListener(animationTrigger.OnDialogCompletes);
 
-        AudioClip tapClip = Resources.Load<AudioClip>("Audio/Tap");
         var tap = new UnityEvent();
         tap.AddListener(toyAudioPlayer.Play);
         tap.AddListener(animationTrigger.OnTap);

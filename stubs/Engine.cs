@@ -312,6 +312,10 @@ namespace UnityEngine
 
         internal static void DestroyComponent(Component component)
         {
+            if (component.m_destroyed)
+            {
+                return;
+            }
             MonoBehaviour script = component as MonoBehaviour;
             if (script != null && script.m_enabled)
             {

@@ -52,7 +52,7 @@ namespace UnityEngine
             {
                 Engine.DestroyObject(gameObject);
             }
-            else if (!obj.m_destroyed)
+            else
             {
                 Engine.DestroyComponent((Component)obj);
             }
