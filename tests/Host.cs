@@ -24,10 +24,10 @@ internal static class Host
         }
     }
 
-    public static void StartStory(bool editor = true)
+    public static void StartStory(bool editor = true, string wait = UntilFirstPageCompletes)
     {
         ExampleHost.Start(editor);
-        Run("send Bridge StartScene Storytime", UntilFirstPageCompletes);
+        Run("send Bridge StartScene Storytime", wait);
     }
 
     public static bool IsShown(string objectName)

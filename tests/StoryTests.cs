@@ -26,8 +26,7 @@ public class StoryTests
     [Fact]
     public void NoPageCompletesWhileItsDialogPlays()
     {
-        ExampleHost.Start(editor: true);
-        Host.Run("send Bridge StartScene Storytime", "wait 4.5");
+        Host.StartStory(wait: "wait 4.5");
         Assert.True(Host.IsShown("Page1"));
 
         Host.Run("wait 1.5");
@@ -51,8 +50,8 @@ public class StoryTests
     [Fact]
     public void APageDoesNotCompleteWhilePaused()
     {
-        ExampleHost.Start(editor: true);
-        Host.Run("send Bridge StartScene Storytime", "wait 4.5", "pause", "wait 5");
+        Host.StartStory(wait: "wait 4.5");
+        Host.Run("pause", "wait 5");
         Assert.False(Host.IsShown("Next"));
         Assert.DoesNotContain("playing", Engine.Render());
 
