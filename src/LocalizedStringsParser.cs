@@ -44,9 +44,8 @@ public class LocalizedStringsParser
 				return dictionary;
 			}
 
-			// Dictionary.Add throws on a duplicate key, so a strings file that repeats a key
-			// aborts the whole parse rather than keeping either value.
-			dictionary.Add(key, value);
+			// A strings file that repeats a key keeps the later value.
+			dictionary[key] = value;
 		}
 
 		m_stringsData = null;

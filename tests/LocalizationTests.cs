@@ -12,6 +12,7 @@ public class LocalizationTests
             "/* block\n comment */\n\"a\" = \"say \\\"hi\\\"\\n\"; // line comment\n\"b\"=\"x/y\";");
 
         Assert.Equal(new Dictionary<string, string> { { "a", "say \"hi\"\n" }, { "b", "x/y" } }, parsed);
+        Assert.Equal("2", new LocalizedStringsParser().ParseToDictionary("\"a\" = \"1\";\n\"a\" = \"2\";")["a"]);
     }
 
     [Fact]
