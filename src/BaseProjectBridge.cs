@@ -151,10 +151,13 @@ public abstract class BaseProjectBridge : MonoBehaviour
   {
     BridgeAsyncCallResult result = ConvertAsyncCallResultStringToEnum(resultStr);
     // The callback is cleared before it runs, so the handler can start a new request. With no
-    // request pending, handler is null and the call throws.
+    // request pending, handler is null and the completion is ignored.
     BridgeAsyncCallCompleted handler = m_onAsyncCallCompleted;
     m_onAsyncCallCompleted = null;
-    handler(result);
+    if (handler != null)
+    {
+      handler(result);
+    }
   }
 
   private static Array s_asyncCallResults = Enum.GetValues(typeof(BridgeAsyncCallResult));
