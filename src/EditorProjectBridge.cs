@@ -82,7 +82,7 @@ public class EditorProjectBridge : BaseProjectBridge
     {
         // The reply goes through the object named Bridge, the same way a message from the host
         // would arrive.
-        GameObject obj =  GameObject.Find("Bridge");
+        GameObject obj =  GameObject.Find(NativeBridge.BridgeGameObjectName);
         obj.SendMessage(methodName, arg);
     }
 

@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class NativeBridge : MonoBehaviour
 {
-    private const string BridgeGameObjectName = "Bridge";
+    public const string BridgeGameObjectName = "Bridge";
 
     private static BaseProjectBridge ms_bridge = null;
 
