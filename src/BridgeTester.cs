@@ -223,8 +223,8 @@ public class BridgeTester : MonoBehaviour
 
     public void InitGuiMatrix(float fScale)
     {
-        Vector3 scaleMat = new Vector3(fScale, fScale, 1.0f);
-        m_customGuiMat = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scaleMat);
+        Vector3 scale = new Vector3(fScale, fScale, 1.0f);
+        m_customGuiMat = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, scale);
         m_defaultGuiMat = Matrix4x4.TRS(Vector3.zero, Quaternion.identity, Vector3.one);
     }
 
